@@ -44,6 +44,15 @@ public static class Player
 		}
 	}
 
+	// Presses the tool, moves it onto the target, holds it there for the given time and lets go.
+	public static void Use (GameObject tool, Component receiver, GameObject target, float seconds)
+	{
+		Press(tool);
+		Enter(receiver, target);
+		Stay(receiver, target, seconds);
+		Release();
+	}
+
 	public static void Exit (Component receiver, GameObject target)
 	{
 		Trigger(receiver, target, "OnTriggerExit");

@@ -47,9 +47,7 @@ public static class Program
 		Player.Wait(0.6f);
 		Print("SprayBottle", $"let go early, back at {bottle.transform.position}");
 
-		Player.Press(bottle.gameObject);
-		Player.Enter(bottle, bottle.cottonBall.gameObject);
-		Player.Release();
+		Player.Use(bottle.gameObject, bottle, bottle.cottonBall.gameObject, 0f);
 		Player.Wait(1f);
 		Print("SprayBottle", $"spraying at {bottle.transform.position}, tilted {bottle.transform.eulerAngles}, " + Sounds());
 		Player.Wait(3.6f);
@@ -82,9 +80,7 @@ public static class Program
 		var step = Scene.SuctionToolStep();
 		foreach(GameObject pus in step.pus)
 		{
-			Player.Press(step.suction.gameObject);
-			Player.Enter(step.suction, pus);
-			Player.Release();
+			Player.Use(step.suction.gameObject, step.suction, pus, 0f);
 			Player.Wait(3.1f);
 			Print("SuctionTool", $"{pus.name} alpha {pus.GetComponent<UITexture>().alpha:F2}, shown {pus.activeSelf}; tool at {step.suction.transform.position}, collider {step.suction.GetComponent<BoxCollider>().enabled}");
 		}
@@ -131,10 +127,7 @@ public static class Program
 	public static (MaskBrush brush, GameObject mask) PlayMaskBrush ()
 	{
 		var step = Scene.MaskBrushStep();
-		Player.Press(step.brush.gameObject);
-		Player.Enter(step.brush, step.mask);
-		Player.Stay(step.brush, step.mask, 4.2f);
-		Player.Release();
+		Player.Use(step.brush.gameObject, step.brush, step.mask, 4.2f);
 		Player.Wait(0.6f);
 		Print("MaskBrush", $"mask alpha {step.brush.waterDrops[0].alpha:F3}, brush {step.brush.GetComponent<UITexture>().color} at {step.brush.transform.position}, cream box {step.brush.creamBox.color}",
 			$"unlocked {step.brush.nextItem[0].name}: collider {step.brush.nextItem[0].GetComponent<BoxCollider>().enabled}",
@@ -145,10 +138,7 @@ public static class Program
 	public static (Shower2 shower, GameObject mask) PlayShower2 ()
 	{
 		var step = Scene.Shower2Step();
-		Player.Press(step.shower.gameObject);
-		Player.Enter(step.shower, step.mask);
-		Player.Stay(step.shower, step.mask, 4.2f);
-		Player.Release();
+		Player.Use(step.shower.gameObject, step.shower, step.mask, 4.2f);
 		Player.Wait(1f);
 		Print("Shower2", $"water alpha {step.shower.waterDrops[0].alpha:F3}, mask alpha {step.shower.waterDrops[1].alpha:F3}, shower at {step.shower.transform.position}",
 			$"{step.shower.nextItem[0].name} at {step.shower.nextItem[0].transform.position}, " + Shown(step.shower.nextItem[1]), Sounds());
@@ -158,13 +148,9 @@ public static class Program
 	public static (EyeFruit[] fruits, GameObject leftEye, GameObject rightEye) PlayEyeFruit ()
 	{
 		var step = Scene.EyeFruitStep();
-		Player.Press(step.fruits[0].gameObject);
-		Player.Enter(step.fruits[0], step.leftEye);
-		Player.Release();
+		Player.Use(step.fruits[0].gameObject, step.fruits[0], step.leftEye, 0f);
 		Player.Wait(0.6f);
-		Player.Press(step.fruits[1].gameObject);
-		Player.Enter(step.fruits[1], step.rightEye);
-		Player.Release();
+		Player.Use(step.fruits[1].gameObject, step.fruits[1], step.rightEye, 0f);
 		Player.Wait(0.6f);
 		Print("EyeFruit", $"fruits counter {GameManager.Instance.fruitsCounter}, {step.fruits[0].name} at {step.fruits[0].transform.position}, {step.fruits[1].name} at {step.fruits[1].transform.position}",
 			string.Join(", ", step.fruits.Select(fruit => fruit.name + " " + fruit.GetComponent<UITexture>().color)));

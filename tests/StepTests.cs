@@ -187,9 +187,7 @@ public class StepTests
 	public void SuctionToolFreesItselfForTheNextPusUntilTheFourth ()
 	{
 		var step = Scene.SuctionToolStep();
-		Player.Press(step.suction.gameObject);
-		Player.Enter(step.suction, step.pus[0]);
-		Player.Release();
+		Player.Use(step.suction.gameObject, step.suction, step.pus[0], 0f);
 		Player.Wait(1.5f);
 		Assert.False(step.suction.GetComponent<BoxCollider>().enabled);
 		Player.Wait(1.6f);
@@ -215,17 +213,13 @@ public class StepTests
 	{
 		GameManager.Instance.characterSelectionIndex = 1;
 		var step = Scene.EyeFruitStep();
-		Player.Press(step.fruits[0].gameObject);
-		Player.Enter(step.fruits[0], step.leftEye);
-		Player.Release();
+		Player.Use(step.fruits[0].gameObject, step.fruits[0], step.leftEye, 0f);
 		Player.Wait(4f);
 		AssertAt(-0.48f, 0.55f, step.fruits[0].gameObject);
 		Assert.False(step.leftEye.activeSelf || step.fruits[0].nextButton.activeSelf);
 		Assert.Equal(Color.white, step.fruits[2].GetComponent<UITexture>().color);
 
-		Player.Press(step.fruits[1].gameObject);
-		Player.Enter(step.fruits[1], step.rightEye);
-		Player.Release();
+		Player.Use(step.fruits[1].gameObject, step.fruits[1], step.rightEye, 0f);
 		Player.Wait(0.6f);
 		AssertAt(0.5f, 0.52f, step.fruits[1].gameObject);
 		Assert.Equal(Color.gray, step.fruits[2].GetComponent<UITexture>().color);
@@ -242,9 +236,7 @@ public class StepTests
 		AssertAt(-3f, 1f, bottle.gameObject);
 
 		var step = Scene.EyeFruitStep();
-		Player.Press(step.fruits[0].gameObject);
-		Player.Enter(step.fruits[0], step.leftEye);
-		Player.Release();
+		Player.Use(step.fruits[0].gameObject, step.fruits[0], step.leftEye, 0f);
 		Player.Wait(0.6f);
 		AssertAt(-0.5f, 0.5f, step.fruits[0].gameObject);
 	}
