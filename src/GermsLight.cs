@@ -55,11 +55,16 @@ public class GermsLight : MonoBehaviour
 	{
 		if(other.gameObject.tag == "Germs")
 		{
+			// Only the latest germ is tracked, so entering another one replaces it: the one before stops
+			// spinning and its timer starts again for this one.
+			if(otherGerm != null)
+				otherGerm.GetComponent<TweenRotation>().enabled = false;
+
 			other.gameObject.GetComponent<TweenRotation>().PlayForward();
 			
-			// Only the latest germ is tracked, so entering another one replaces it.
 			otherGerm = other.gameObject;
 			
+			CancelInvoke("OnGermsFinished");
 			Invoke("OnGermsFinished",2f);
 		}
 	}
@@ -71,9 +76,10 @@ public class GermsLight : MonoBehaviour
 		{
 			other.gameObject.GetComponent<TweenRotation>().enabled = false;
 			
-			// With no arguments this cancels every pending Invoke on this component, including a
-			// queued BlastFinished, and hides any blast.
-			CancelInvoke();
+			// Leaving the tracked germ cancels every pending Invoke on this component, including a
+			// queued BlastFinished; leaving any germ hides any blast.
+			if(other.gameObject == otherGerm)
+				CancelInvoke();
 			
 			for(int i = 0; i < blast.Length;i++)
 			{

@@ -233,6 +233,11 @@ namespace UnityEngine
 			invokes.Clear();
 		}
 
+		public void CancelInvoke (string methodName)
+		{
+			invokes.RemoveAll(invoke => invoke.Key == methodName);
+		}
+
 		internal void RunDueInvokes ()
 		{
 			KeyValuePair<string, float> due;

@@ -165,6 +165,23 @@ public class StepTests
 	}
 
 	[Fact]
+	public void OnlyTheLatestOfTwoOverlappedGermsSpinsAndShrinksTwoSecondsAfterItsEntry ()
+	{
+		var step = Scene.GermsLightStep();
+		Player.Press(step.light.lightParent);
+		Player.Enter(step.light, step.germs[0]);
+		Player.Wait(0.5f);
+		Player.Enter(step.light, step.germs[1]);
+		Assert.False(step.germs[0].GetComponent<TweenRotation>().enabled);
+		Player.Wait(1.6f);
+		Assert.True(step.germs[1].GetComponent<BoxCollider>().enabled);
+		Player.Exit(step.light, step.germs[0]);
+		Player.Wait(1f);
+		Assert.False(step.germs[1].GetComponent<BoxCollider>().enabled);
+		Assert.Equal(1f, step.germs[0].transform.localScale.x);
+	}
+
+	[Fact]
 	public void AGermNamedOtherThanOneToSevenShowsNoBlastButStillCounts ()
 	{
 		var step = Scene.GermsLightStep();
